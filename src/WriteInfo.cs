@@ -26,8 +26,6 @@ public class WriteInfo : MonoBehaviour {
         greenAmount = greenFolder.transform.childCount;
         redAmount = redFolder.transform.childCount;
         Debug.Log(greenAmount);
-        // Each count shown is the child count plus one: with three plant-eaters the text reads
-        // "Greens: 4".
-        cellInfoTextMeshPro.text = "Greens: " + (greenAmount + 1) + ", Reds: " + (redAmount + 1);
+        cellInfoTextMeshPro.text = "Greens: " + greenAmount + ", Reds: " + redAmount;
     }
 }
