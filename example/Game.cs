@@ -27,9 +27,9 @@ public static class Game {
         new GameObject("CellAmount").AddComponent<TextMeshProUGUI>();
         var field = new GameObject("InputField");
         field.AddComponent<TMP_InputField>();
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().orthographicSize = 36f;
+        new GameObject("Main Camera").AddComponent<Camera>().orthographicSize = 36f;
 
-        // The buttons enable GetTextInput, ClearScript and the two spawns; until then they are off.
+        // Buttons enable GetTextInput, ClearScript and the spawns.
         scripts = new GameObject("Scripts");
         scripts.AddComponent<FoodSpawn>().food = Prefab("Food", "Food");
         scripts.AddComponent<WriteInfo>();
@@ -40,27 +40,26 @@ public static class Game {
         scripts.AddComponent<ClearScript>().enabled = false;
         var green = scripts.AddComponent<GreenCellSpawn>();
         green.cell = Prefab("GreenCell", "HCell");
-        green.cell.AddComponent<Rigidbody2D>();
         green.cell.AddComponent<HerbCell>().cell = green.cell;
         green.HCells = GameObject.Find("HCells");
         green.enabled = false;
         var red = scripts.AddComponent<RedCellSpawn>();
         red.cell = Prefab("RedCell", "CCell");
-        red.cell.AddComponent<Rigidbody2D>();
         red.cell.AddComponent<CarnCell>().cell = red.cell;
         red.CCells = GameObject.Find("CCells");
         red.enabled = false;
     }
 
-    // A prefab is an object outside the scene, with a circle collider.
+    // An object outside the scene; a cell is a body.
     private static GameObject Prefab(string name, string tag) {
         var prefab = new GameObject(name) { tag = tag };
         Engine.scene.Remove(prefab);
         prefab.AddComponent<CircleCollider2D>();
+        if (tag != "Food") prefab.AddComponent<Rigidbody2D>();
         return prefab;
     }
 
-    // Does one action as the user does, then plays its frames; after "run" returns the counter's text.
+    // Plays one action; after "run" returns the counter's text.
     public static string Act(string line) {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int frames = 1;

@@ -1,12 +1,11 @@
-// Stand-in for the Unity engine, not part of the game: only the members that the scripts call, what
-// the example needs to lay out the scene and press the mouse, and the engine's frame loop (Engine).
+// Stand-in for the Unity engine, not part of the game: the members that the scripts and the example
+// use, and the engine's frame loop (Engine).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute {
     }
 
@@ -33,7 +32,6 @@ namespace UnityEngine {
 
         public static float Distance(Vector2 a, Vector2 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
 
-        // Steps at most maxDistanceDelta toward target, never past it.
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) {
             float distance = Distance(current, target);
             if (distance <= maxDistanceDelta) return target;
@@ -53,12 +51,11 @@ namespace UnityEngine {
     }
 
     public static class Time {
-        // The fixed step; the engine plays one physics step a frame.
         public const float deltaTime = 0.02f;
     }
 
     public static class Debug {
-        // Unity's log: standard error, so standard output shows only what the screen shows.
+        // Unity's log: standard error.
         public static void Log(object message) => Console.Error.WriteLine(message);
     }
 
@@ -69,7 +66,7 @@ namespace UnityEngine {
 
         public static bool GetMouseButtonDown(int button) => button == 0 && pressed;
 
-        // The user presses the left button at a screen pixel; it stays down for the next frame only.
+        // The left button, down at a pixel for the next frame.
         public static void PressMouse(float x, float y) {
             mousePosition = new Vector3(x, y, 0f);
             pressed = true;
@@ -82,7 +79,7 @@ namespace UnityEngine {
         // Takes effect at the end of the frame.
         public static void Destroy(GameObject obj) => obj.destroyed = true;
 
-        // Copies the public and [SerializeField] fields of each component, as Unity's serializer does.
+        // Copies the public and [SerializeField] fields, as Unity's serializer does.
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent) {
             var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
             foreach (var component in original.components) {
@@ -107,7 +104,6 @@ namespace UnityEngine {
         internal readonly List<Component> components = new List<Component>();
         internal bool destroyed;
 
-        // A new object joins the scene, as in Unity.
         public GameObject(string name) {
             this.name = name;
             transform = new Transform(this);
@@ -172,27 +168,23 @@ namespace UnityEngine {
         public GameObject gameObject { get; internal set; }
     }
 
-    // An orthographic camera on a screen of pixelWidth x pixelHeight.
+    // An orthographic camera on a 1920 x 1080 screen.
     public class Camera : Behaviour {
         public float orthographicSize = 5f;
-        public int pixelWidth = 1920;
-        public int pixelHeight = 1080;
 
-        public static Camera main => Engine.scene.Where(o => o.CompareTag("MainCamera")).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.scene.Select(o => o.GetComponent<Camera>()).First(c => c != null);
 
         public Vector3 ScreenToWorldPoint(Vector3 pixel) {
-            float unit = 2f * orthographicSize / pixelHeight;
-            return new Vector3(transform.position.x + (pixel.x - pixelWidth / 2f) * unit, transform.position.y + (pixel.y - pixelHeight / 2f) * unit, 0f);
+            float unit = orthographicSize / 540f;
+            return new Vector3(transform.position.x + (pixel.x - 960f) * unit, transform.position.y + (pixel.y - 540f) * unit, 0f);
         }
     }
 
-    // The engine's frame loop: Start once before a behaviour's first update, FixedUpdate, the contacts
-    // that begin on this step, Update, then the frame's destroys.
+    // A frame: Start before a behaviour's first update, FixedUpdate, contacts, Update, destroys.
     public static class Engine {
         public static readonly List<GameObject> scene = new List<GameObject>();
         private static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
 
-        // Empties the scene, for a new game.
         public static void Reset() {
             scene.Clear();
             touching.Clear();
@@ -227,8 +219,7 @@ namespace UnityEngine {
             }
         }
 
-        // A body (Rigidbody2D and CircleCollider2D) and another circle that come to overlap both get
-        // OnCollisionEnter2D once; an object already destroyed this frame takes no more contacts.
+        // A body and another circle that come to overlap both get OnCollisionEnter2D once.
         private static void Contacts() {
             var circles = scene.Select(o => (o, circle: o.GetComponent<CircleCollider2D>())).Where(c => c.circle != null).ToList();
             var now = new HashSet<(GameObject, GameObject)>();
@@ -250,7 +241,6 @@ namespace UnityEngine {
             }
         }
 
-        // Messages are the scripts' own methods, found by name.
         private static void Send(MonoBehaviour behaviour, string message, params object[] args) {
             behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, args);
         }
