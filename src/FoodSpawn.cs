@@ -11,22 +11,22 @@ public class FoodSpawn : MonoBehaviour {
 
     private GameObject foodHolder;
     private float time = 0.001f;
-    private float spawnRate;
+    private float spawnTimer;
 
     // Start is called before the first frame update
     void Start() {
         foodHolder = GameObject.Find("Food");
-        spawnRate = time;
+        spawnTimer = time;
     }
 
     // Update is called once per frame
     void Update() {
-        spawnRate -= Time.deltaTime;
+        spawnTimer -= Time.deltaTime;
         // Below the cap the timer keeps counting down, so spawning resumes at once when food is
         // eaten.
-        if (spawnRate <= 0 && foodHolder.transform.childCount < maxFood) {
+        if (spawnTimer <= 0 && foodHolder.transform.childCount < maxFood) {
             Spawn();
-            spawnRate = time;
+            spawnTimer = time;
             Debug.Log(foodHolder.transform.childCount);
         }
     }
