@@ -6,22 +6,22 @@ using TMPro;
 /// text.
 /// </summary>
 public class GetTextInput : MonoBehaviour {
-    public FoodSpawn fdSpwn;
+    public FoodSpawn foodSpawn;
     public GameObject scriptHolder;
     public GameObject field;
-    public TMP_InputField getMaxFood;
+    public TMP_InputField inputField;
     // Start is called before the first frame update
     void Start() {
-        fdSpwn = scriptHolder.GetComponent<FoodSpawn>();
-        getMaxFood = field.GetComponent<TMP_InputField>();
+        foodSpawn = scriptHolder.GetComponent<FoodSpawn>();
+        inputField = field.GetComponent<TMP_InputField>();
     }
 
     // Update is called once per frame
     void Update() {
         int x;
         // Text that is not a whole number leaves maxFood unchanged.
-        if (int.TryParse(getMaxFood.text, out x))
-            fdSpwn.maxFood = x;
+        if (int.TryParse(inputField.text, out x))
+            foodSpawn.maxFood = x;
         this.enabled = false;
     }
 }
